@@ -8,7 +8,7 @@ namespace KactusDiscovery {
 		public T Channel { get; private set; }
 
 		public ServiceWrapper(string valueA, string valueB) {
-			System.ServiceModel.NetTcpBinding binding = new System.ServiceModel.NetTcpBinding(System.ServiceModel.SecurityMode.None);
+			System.ServiceModel.NetTcpBinding binding = new System.ServiceModel.NetTcpBinding(System.ServiceModel.SecurityMode.Transport);
 			Channel = new System.ServiceModel.ChannelFactory<T>(binding, new System.ServiceModel.EndpointAddress("net.tcp://" + valueA + "/" + valueB)).CreateChannel();
 		}
 	}

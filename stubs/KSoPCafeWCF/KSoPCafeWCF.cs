@@ -20,7 +20,7 @@ namespace KSoPCafeWCF {
 
 		public static ServiceHost Abrir(string servidor, string servicio) {
 			ServiceHost host = new ServiceHost(typeof(KSoPCafeWCF));
-			host.AddServiceEndpoint(typeof(KSoPCafeBD.ServiceReference.IKSoPCafeWCF), new NetTcpBinding(SecurityMode.None), "net.tcp://" + servidor + "/" + servicio);
+			host.AddServiceEndpoint(typeof(KSoPCafeBD.ServiceReference.IKSoPCafeWCF), new NetTcpBinding(SecurityMode.Transport), "net.tcp://" + servidor + "/" + servicio);
 			host.Open();
 			return host;
 		}
