@@ -4,7 +4,7 @@ namespace KSoPCafeBD {
 	[System.Runtime.InteropServices.GuidAttribute("1B1B0348-B550-45B6-BE48-E1B0D63DC283")]
 	public interface IKSoPCafe
 	{
-		void Set_Appserver(string valueA, string valueB);
+		void Set_Appserver(string pStServidor, string pStServicio);
 		
 		int ProgramLogin(object p_data_in, out object p_data_out, out string p_txtError);
 		

@@ -15,8 +15,8 @@ namespace KSoPCafeBD {
 		private object g_data_in;
 		private object g_data_out;
 		private string g_Txterror;
-		private string g_valueA;
-		private string g_valueB;
+		private string g_servidor;
+		private string g_servicio;
 
 		#region Metodos Nuevos para el App Server
 
@@ -46,17 +46,17 @@ namespace KSoPCafeBD {
 		public object AS_GetRecords(string ProviderName, int Count, out int RecsOut, int Options, string CommandText, ref object Params, ref object OwnerData) {
 			if (CommandText == null) { CommandText = ""; }
 			if (Params is DBNull) { Params = ""; }
-			object[] my;
+			object[] objParams;
 			if (((Params is object[]) && !(Params is DBNull))) {
-				my = (object[])Params;
+				objParams = (object[])Params;
 			}
 			else {
-				my = new object[1];
-				my[0] = Params;
+				objParams = new object[1];
+				objParams[0] = Params;
 			}
 
 			try {
-				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref my, ref OwnerData);
+				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref objParams, ref OwnerData);
 				Params = "";
 				return objReturn;
 			}
@@ -65,13 +65,13 @@ namespace KSoPCafeBD {
 			}
 			catch (System.ServiceModel.CommunicationException) {
 				InicializaServer();
-				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref my, ref OwnerData);
+				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref objParams, ref OwnerData);
 				Params = "";
 				return objReturn;
 			}
 			catch (System.TimeoutException) {
 				InicializaServer();
-				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref my, ref OwnerData);
+				object objReturn = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref objParams, ref OwnerData);
 				Params = "";
 				return objReturn;
 			}
@@ -191,7 +191,7 @@ namespace KSoPCafeBD {
 		#endregion
 
 		private void InicializaServer() {
-			Set_Appserver(g_valueA, g_valueB);
+			Set_Appserver(g_servidor, g_servicio);
 			if (ProgramLogin(g_data_in, out g_data_out, out g_Txterror) == 1) {
 				throw new System.Runtime.InteropServices.COMException(g_Txterror);
 			}
@@ -413,10 +413,10 @@ namespace KSoPCafeBD {
 		/// <summary>
 		/// Este metodo cambia el proveedor del servidor de aplicaciones
 		/// </summary>
-		public void Set_Appserver(string valueA, string valueB) {
-			g_valueA = valueA;
-			g_valueB = valueB;
-			com = new KactusDiscovery.ServiceWrapper<KSoPCafeBD.ServiceReference.IKSoPCafeWCF>(valueA, valueB).Channel;
+		public void Set_Appserver(string pStServidor, string pStServicio) {
+			g_servidor = pStServidor;
+			g_servicio = pStServicio;
+			com = new KactusDiscovery.ServiceWrapper<KSoPCafeBD.ServiceReference.IKSoPCafeWCF>(pStServidor, pStServicio).Channel;
 		}
 
 		void OnChannelFaulted(object sender, EventArgs e) {
