@@ -47,7 +47,7 @@ namespace KSoPCafeBD {
 			if (CommandText == null) { CommandText = ""; }
 			if (Params is DBNull) { Params = ""; }
 			object[] objParams;
-			if (((Params is object[]) && !(Params is DBNull))) {
+			if (Params is object[]) {
 				objParams = (object[])Params;
 			}
 			else {
@@ -204,10 +204,9 @@ namespace KSoPCafeBD {
 			try {
 				g_data_in = p_data_in;
 				int retorno;
-				object[] obj = ((object[])(p_data_in));
 				object[] p_data_outX;
 
-				retorno = com.ProgramLogin(obj, out p_data_outX, out p_txtError);
+				retorno = com.ProgramLogin((object[])p_data_in, out p_data_outX, out p_txtError);
 				p_data_out = p_data_outX;
 				return retorno;
 			}
@@ -262,10 +261,7 @@ namespace KSoPCafeBD {
 		}
 		public System.DateTime BuscarFechaServidor() {
 			try {
-				System.DateTime retorno;
-
-				retorno = com.BuscarFechaServidor();
-				return retorno;
+				return com.BuscarFechaServidor();
 			}
 			catch (System.ServiceModel.FaultException ex) {
 				throw new System.Runtime.InteropServices.COMException(ex.Message);
@@ -303,10 +299,9 @@ namespace KSoPCafeBD {
 
 		public void BuscarPathProgramaArreglo(object pArrPrograma, string pStParams, string pStTipUsua, string pStCodUsua, out object pDataOUT) {
 			try {
-				object[] pArrPrograma1 = ((object[])(pArrPrograma));
 				object[] pDataOUT1;
 
-				com.BuscarPathProgramaArreglo(pArrPrograma1, pStParams, pStTipUsua, pStCodUsua, out pDataOUT1);
+				com.BuscarPathProgramaArreglo((object[])pArrPrograma, pStParams, pStTipUsua, pStCodUsua, out pDataOUT1);
 				pDataOUT = pDataOUT1;
 			}
 			catch (System.ServiceModel.FaultException ex) {
@@ -326,11 +321,7 @@ namespace KSoPCafeBD {
 
 		public int GenerarRMT(object pDataIN) {
 			try {
-				object[] pDataIN1 = (object[])pDataIN;
-				int retorno;
-
-				retorno = com.GenerarRMT(pDataIN1);
-				return retorno;
+				return com.GenerarRMT((object[])pDataIN);
 			}
 			catch (System.ServiceModel.FaultException ex) {
 				throw new System.Runtime.InteropServices.COMException(ex.Message);
@@ -349,9 +340,7 @@ namespace KSoPCafeBD {
 
 		public void AsignaEmpresa(object pDataIN) {
 			try {
-				object[] pDataIN1 = (object[])pDataIN;
-
-				com.AsignaEmpresa(pDataIN1);
+				com.AsignaEmpresa((object[])pDataIN);
 			}
 			catch (System.ServiceModel.FaultException ex) {
 				throw new System.Runtime.InteropServices.COMException(ex.Message);
@@ -370,11 +359,10 @@ namespace KSoPCafeBD {
 
 		public int EjecutarSQL(object pDataIN, out object pDataOUT, out string pStError) {
 			try {
-				object[] pDataIN1 = ((object[])(pDataIN));
 				int retorno;
 				object[] pDataOUT1;
 
-				retorno = com.EjecutarSQL(pDataIN1, out pDataOUT1, out pStError);
+				retorno = com.EjecutarSQL((object[])pDataIN, out pDataOUT1, out pStError);
 				pDataOUT = pDataOUT1;
 				return retorno;
 			}
@@ -384,11 +372,10 @@ namespace KSoPCafeBD {
 			catch (System.ServiceModel.CommunicationException) {
 				InicializaServer();
 				{
-					object[] pDataIN1 = ((object[])(pDataIN));
 					int retorno;
 					object[] pDataOUT1;
 
-					retorno = com.EjecutarSQL(pDataIN1, out pDataOUT1, out pStError);
+					retorno = com.EjecutarSQL((object[])pDataIN, out pDataOUT1, out pStError);
 					pDataOUT = pDataOUT1;
 					return retorno;
 				}
@@ -396,11 +383,10 @@ namespace KSoPCafeBD {
 			catch (System.TimeoutException) {
 				InicializaServer();
 				{
-					object[] pDataIN1 = ((object[])(pDataIN));
 					int retorno;
 					object[] pDataOUT1;
 
-					retorno = com.EjecutarSQL(pDataIN1, out pDataOUT1, out pStError);
+					retorno = com.EjecutarSQL((object[])pDataIN, out pDataOUT1, out pStError);
 					pDataOUT = pDataOUT1;
 					return retorno;
 				}
@@ -428,7 +414,7 @@ namespace KSoPCafeBD {
 				if ((((System.ServiceModel.IClientChannel)(this.com)).State == System.ServiceModel.CommunicationState.Faulted)) {
 					((System.ServiceModel.IClientChannel)(this.com)).Abort();
 				} else {
-					((System.ServiceModel.ICommunicationObject)(((System.ServiceModel.IClientChannel)(this.com)))).Close();
+					((System.ServiceModel.IClientChannel)(this.com)).Close();
 				}
 
 			}
